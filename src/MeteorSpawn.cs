@@ -30,8 +30,6 @@ public class MeteorSpawn : MonoBehaviour
 
 	void MeteorInstant()
 	{
-		// The integer Range picks index 1 to 4, so element 0 is never spawned and at least five
-		// elements are needed.
-		Instantiate(meteorObject[Random.Range(1,5)],gameObject.transform.position,gameObject.transform.rotation);
+		Instantiate(meteorObject[Random.Range(0,meteorObject.Length)],gameObject.transform.position,gameObject.transform.rotation);
 	}
 }
