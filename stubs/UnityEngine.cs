@@ -195,7 +195,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 point)
 		{
 			var c = transform.position;
-			return new Ray { origin = new Vector3(c.x + (point.x - Screen.width / 2f) * UnitsPerPixel, c.y + (point.y - Screen.height / 2f) * UnitsPerPixel, c.z), direction = Vector3.forward };
+			return new Ray { origin = new Vector3(c.x + (point.x - Screen.width / 2f) * UnitsPerPixel, c.y + (point.y - Screen.height / 2f) * UnitsPerPixel, c.z) };
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 point)
@@ -207,7 +207,7 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit
