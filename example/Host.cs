@@ -46,9 +46,8 @@ public class Host
 				foreach (var o in Engine.Live())
 				{
 					var p = o.transform.position;
-					var right = o.transform.rotation * Vector3.right;
 					var screen = camera.WorldToScreenPoint(p);
-					Console.WriteLine(FormattableString.Invariant($"{o.name} [{o.tag}] at ({p.x:0.##}, {p.y:0.##}) facing {Mathf.Atan2(right.y, right.x) * Mathf.Rad2Deg:0} deg, screen ({screen.x:0}, {screen.y:0})"));
+					Console.WriteLine(FormattableString.Invariant($"{o.name} [{o.tag}] at ({p.x:0.##}, {p.y:0.##}) facing {Facing(o.transform):0} deg, screen ({screen.x:0}, {screen.y:0})"));
 				}
 				break;
 			default:
@@ -61,6 +60,13 @@ public class Host
 			Console.WriteLine("The game quit.");
 		Console.Out.Flush();
 		return !Engine.quit;
+	}
+
+	/// <summary>The angle in degrees from screen right to where the object's right points.</summary>
+	public static float Facing(Transform t)
+	{
+		var right = t.rotation * Vector3.right;
+		return Mathf.Atan2(right.y, right.x) * Mathf.Rad2Deg;
 	}
 
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);

@@ -39,9 +39,9 @@ public class JobTests
 	public void HudShowsTheStateAndOilRisesEachSecond()
 	{
 		PlayerPrefs.SetInt("HighScore", 40);
-		Game();
+		var host = Game();
 		Assert.Equal(new[] { "Planet sustainability: 100", "Score: 0", "High score: 40", "Oil: 300", "Number of lasers: 0/3" }, Drawn().Take(5));
-		Game("wait 2.5");
+		host.Do("wait 2.5");
 		Assert.Contains("Oil: 302", Drawn());
 	}
 
@@ -76,9 +76,9 @@ public class JobTests
 	public void GunTurnsToTheTapAndFiresAShotThatLastsItsDistance()
 	{
 		var host = Game(TopSpot, "click Gun(100)", AboveTopSpot);
-		Assert.Equal(90, Facing(One<CannonBehave>()), 1);
+		Assert.Equal(90, Host.Facing(One<CannonBehave>().transform), 1);
 		var shot = One<cannonProjectile>();
-		Assert.Equal(90, Facing(shot), 1);
+		Assert.Equal(90, Host.Facing(shot.transform), 1);
 		host.Do("wait 0.5");
 		Assert.Equal(20, shot.projSpeed);
 		Assert.Equal(3 + 20 * 16 / 30f, shot.transform.position.y, 1);
@@ -96,7 +96,7 @@ public class JobTests
 		One<GameManagerSystem>().oilResources = 2500;
 		host.Do("click Laser(2000)", AboveTopSpot);
 		Assert.Contains("Number of lasers: 1/3", Drawn());
-		Assert.Equal(90, Facing(One<LaserBehave>()), 1);
+		Assert.Equal(90, Host.Facing(One<LaserBehave>().transform), 1);
 		var shot = One<laserProjectile>();
 		host.Do("wait 3.5");
 		Assert.Equal(60, shot.projSpeed);
@@ -137,7 +137,7 @@ public class JobTests
 		var moon = Place<RotateAroundScript>();
 		Assert.Equal(5, Radius(moon), 2);
 		Assert.Equal(-20 * 61 / 30f, Mathf.Atan2(moon.y, moon.x) * Mathf.Rad2Deg, 0);
-		Assert.Equal(15 * 61 / 30f, Facing(One<RotateAroundScript>()), 0);
+		Assert.Equal(15 * 61 / 30f, Host.Facing(One<RotateAroundScript>().transform), 0);
 	}
 
 	[Fact]

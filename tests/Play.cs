@@ -26,10 +26,4 @@ static class Play
 	public static Vector3 Place<T>() where T : Component => One<T>().transform.position;
 
 	public static float Radius(Vector3 p) => MathF.Sqrt(p.x * p.x + p.y * p.y);
-
-	public static float Facing(Component c)
-	{
-		var right = c.transform.rotation * Vector3.right;
-		return Mathf.Atan2(right.y, right.x) * Mathf.Rad2Deg;
-	}
 }
