@@ -4,6 +4,8 @@ using UnityEngine;
 /// Sets a flag while a touch on this object's collider is held, so turrets fire only when the tap
 /// lands on the background.
 /// </summary>
+// Runs before the turrets, which read the flag on the frame a touch begins.
+[DefaultExecutionOrder(-1)]
 public class BackgroundLocator : MonoBehaviour 
 {
 	public bool backgroundCheck;

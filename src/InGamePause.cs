@@ -12,9 +12,11 @@ public class InGamePause : MonoBehaviour
 
 	public AudioClip buttonClick;
 	public AudioSource audioC;
+	public GameManagerSystem manageScript;
 	// Use this for initialization
 	void Start () {
 		audioC=GetComponent<AudioSource>();
+		manageScript=(GameManagerSystem)GameObject.FindGameObjectWithTag("manager").GetComponent(typeof(GameManagerSystem));
 	}
 	
 	// Update is called once per frame
@@ -54,7 +56,7 @@ public class InGamePause : MonoBehaviour
 		// Set every frame, so this script decides the time scale whenever the game is not over.
 		if(isPaused==true)
 			Time.timeScale=0;
-		else
+		else if(!manageScript.isGameFinished)
 			Time.timeScale=1;
 	
 		}

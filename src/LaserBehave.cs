@@ -22,6 +22,7 @@ public class LaserBehave : MonoBehaviour
 
 	public BackgroundLocator backCheckScript;
 	public InGamePause pauseScript;
+	public GameManagerSystem oilScript;
 	// Use this for initialization
 	void Start () 
 		
@@ -31,6 +32,7 @@ public class LaserBehave : MonoBehaviour
 		
 		pauseScript=(InGamePause)GameObject.FindGameObjectWithTag("Pause").GetComponent(typeof(InGamePause));
 		backCheckScript=(BackgroundLocator)GameObject.FindGameObjectWithTag("Background").GetComponent(typeof(BackgroundLocator));
+		oilScript=(GameManagerSystem)GameObject.FindGameObjectWithTag("manager").GetComponent(typeof(GameManagerSystem));
 	}
 	
 	// Update is called once per frame
@@ -56,8 +58,9 @@ public class LaserBehave : MonoBehaviour
 				boxPos.y=Screen.height-Input.GetTouch(0).position.y;				
 				Debug.Log ("Button Clicked");
 					
-					// Tapping the laser swaps it back for the buy object.
+					// Tapping the laser swaps it back for the buy object and frees its place under the cap.
 					Instantiate(buyObject,gameObject.transform.position,Quaternion.identity);
+					oilScript.numberOfLasers=oilScript.numberOfLasers-1;
 
 					Destroy(gameObject);
 						

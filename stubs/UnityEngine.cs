@@ -167,6 +167,14 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, next = Engine.now + time, rate = repeatRate });
 	}
 
+	/// <summary>Scripts of a lower order run their Update and OnGUI first; equal orders keep the scene's order.</summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public class DefaultExecutionOrder : Attribute
+	{
+		public int order;
+		public DefaultExecutionOrder(int order) { this.order = order; }
+	}
+
 	public class Transform : Component
 	{
 		public Vector3 position;
@@ -351,7 +359,7 @@ namespace UnityEngine
 				if (Camera.main is Camera camera && Physics.Raycast(camera.ScreenPointToRay(t.position), out var hit))
 					SendAll(hit.collider.gameObject, "OnMouseDown");
 			}
-			var running = Live().SelectMany(Behaviours).Where(b => b.started).ToList();
+			var running = Live().SelectMany(Behaviours).Where(b => b.started).OrderBy(b => b.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList();
 			running.ForEach(b => Send(b, "Update"));
 			Triggers();
 			foreach (var i in invokes.Where(i => now >= i.next).ToList())

@@ -75,7 +75,9 @@ public class JobTests
 	[Fact]
 	public void GunTurnsToTheTapAndFiresAShotThatLastsItsDistance()
 	{
-		var host = Game(TopSpot, "click Gun(100)", AboveTopSpot);
+		var host = Game(TopSpot, "click Gun(100)");
+		RunLast("Background");
+		host.Do(AboveTopSpot);
 		Assert.Equal(90, Host.Facing(One<CannonBehave>().transform), 1);
 		var shot = One<cannonProjectile>();
 		Assert.Equal(90, Host.Facing(shot.transform), 1);
@@ -105,6 +107,7 @@ public class JobTests
 		Assert.Empty(All<laserProjectile>());
 		host.Do(TopSpot);
 		Assert.Empty(All<LaserBehave>());
+		Assert.Contains("Number of lasers: 0/3", Drawn());
 	}
 
 	[Fact]
@@ -181,6 +184,7 @@ public class JobTests
 	{
 		PlayerPrefs.SetInt("HighScore", 0);
 		var host = Game();
+		RunLast("Pause");
 		var manager = One<GameManagerSystem>();
 		manager.score = 70;
 		manager.planetHealth = 0;

@@ -25,5 +25,13 @@ static class Play
 	public static string[] Drawn() => Engine.drawn.Select(d => d.text).ToArray();
 	public static Vector3 Place<T>() where T : Component => One<T>().transform.position;
 
+	/// <summary>Unity sets no order between scripts: the named object's scripts run after all the others'.</summary>
+	public static void RunLast(string name)
+	{
+		var o = Engine.objects.Single(o => o.name == name);
+		Engine.objects.Remove(o);
+		Engine.objects.Add(o);
+	}
+
 	public static float Radius(Vector3 p) => MathF.Sqrt(p.x * p.x + p.y * p.y);
 }
