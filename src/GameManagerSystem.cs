@@ -49,7 +49,6 @@ public class GameManagerSystem : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		bool finished=true;
 		myHighScore=PlayerPrefs.GetInt("HighScore");
 
 
@@ -60,7 +59,7 @@ public class GameManagerSystem : MonoBehaviour
 		else
 			isGameFinished=false;
 
-		if(isGameFinished==finished)
+		if(isGameFinished)
 		{
 			// A tiny time scale rather than zero nearly freezes play after game over.
 			Time.timeScale=0.000001f;
@@ -100,8 +99,6 @@ public class GameManagerSystem : MonoBehaviour
 
 	void OnGUI()
 	{
-		bool isFinished=true;
-
 		GUI.skin=mySkin;
 
 		GUI.Label(new Rect(10,10,400,30),"Planet sustainability: "+planetHealth);
@@ -113,7 +110,7 @@ public class GameManagerSystem : MonoBehaviour
 
 				GUI.Label(new Rect(10,130,400,30),"Number of lasers: "+numberOfLasers+"/3");
 
-				if(isGameFinished==isFinished)
+				if(isGameFinished)
 				{
 					GUI.Box(new Rect((Screen.width/2)-100,(Screen.height/2)-40,200,80),"Game Over");
 

@@ -75,12 +75,11 @@ public class GunSystem : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		bool menu=true;
 		// The menu box opens where the player tapped.
 		Rect upgradeRect=new Rect(boxPos.x,boxPos.y,130,170);
 		GUI.skin=mySkin;
 		
-		if(buyMenu==menu)
+		if(buyMenu)
 		{
 			
 		GUI.Box(upgradeRect,string.Empty);
@@ -91,7 +90,7 @@ public class GunSystem : MonoBehaviour {
 			if(GUI.Button(new Rect(boxPos.x+5,boxPos.y+80,buttonWidth,buttonHeight),"OilRig(200)"))
 			if(oilScript.oilResources>200)
 			{
-						GameObject newOil=Instantiate(oilrigObject,gameObject.transform.position,gameObject.transform.rotation)as GameObject;
+						Instantiate(oilrigObject,gameObject.transform.position,gameObject.transform.rotation);
 						
 						// Buying is turned off and the menu closed before this spot is removed, so
 						// it cannot be bought twice.
@@ -106,7 +105,7 @@ public class GunSystem : MonoBehaviour {
 			if(GUI.Button(new Rect(boxPos.x+5,boxPos.y+35,buttonWidth,buttonHeight),"Gun(100)"))
 				if(oilScript.oilResources>100)
 				{
-					GameObject newCannon=Instantiate(cannonObject,gameObject.transform.position,gameObject.transform.rotation)as GameObject;
+					Instantiate(cannonObject,gameObject.transform.position,gameObject.transform.rotation);
 					
 					buyingEnabled=false;
 					buyMenu=false;
@@ -122,7 +121,7 @@ public class GunSystem : MonoBehaviour {
 			if(GUI.Button(new Rect(boxPos.x+5,boxPos.y+125,buttonWidth,buttonHeight),"Laser(2000)"))
 				if(oilScript.oilResources>2000 && oilScript.numberOfLasers<3)
 				{
-					GameObject newLaser=Instantiate(laserObject,gameObject.transform.position,gameObject.transform.rotation)as GameObject;
+					Instantiate(laserObject,gameObject.transform.position,gameObject.transform.rotation);
 					
 					buyingEnabled=false;
 					buyMenu=false;

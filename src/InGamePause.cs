@@ -63,11 +63,10 @@ public class InGamePause : MonoBehaviour
 
 	void OnGUI()
 	{
-		bool paused=true;
 		
 		GUI.skin=mySkin;
 		
-		if(isPaused==paused)
+		if(isPaused)
 		{
 			GUI.Box(new Rect((Screen.width/2)-150,(Screen.height/2)-100,300,130),string.Empty);
 			

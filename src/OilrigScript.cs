@@ -32,7 +32,7 @@ public class OilrigScript : MonoBehaviour
             if (Input.GetTouch(0).phase != TouchPhase.Moved)
             {
                 Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-                RaycastHit hit = default(RaycastHit);
+                RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
                     Debug.Log(RuntimeServices.op_Addition(" You just hit ", hit.collider.gameObject.name));

@@ -22,7 +22,7 @@ public class RotateShip : MonoBehaviour
         {
             // Spawn interval is picked once from the int overload, so it is a whole number from 5
             // to 9 seconds, and the first ship spawns at once.
-            InvokeRepeating("SpawnerShip", 0f, (float)Random.Range(5, 10));
+            InvokeRepeating("SpawnerShip", 0f, Random.Range(5, 10));
         }
     }
 

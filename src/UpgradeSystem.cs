@@ -36,8 +36,6 @@ public class UpgradeSystem : MonoBehaviour
     public virtual void Update()
     {
         // Levels outside 1 to 3 leave cannonSpeed unchanged.
-        int projectileLevel = this.projectileLevel;
-
         //FirstSystem
         if (projectileLevel == 1)
             cannonSpeed = 20;
@@ -47,8 +45,6 @@ public class UpgradeSystem : MonoBehaviour
             cannonSpeed = 40;
 
         // Levels outside 1 to 3 leave cannonDistance unchanged.
-        int projectileDistanceLevel = this.projectileDistanceLevel;
-
         //SecondSystem
         if (projectileDistanceLevel == 1)
             cannonDistance = 1f;
@@ -57,9 +53,8 @@ public class UpgradeSystem : MonoBehaviour
         else if (projectileDistanceLevel == 3)
             cannonDistance = 3f;
 
-        bool boolean = true;
         // Once bought the decoy is only ever switched on here, never off.
-        if (falseSatelite == boolean)
+        if (falseSatelite)
         {
             falseSatObject.active = true;
         }
@@ -68,32 +63,31 @@ public class UpgradeSystem : MonoBehaviour
     public virtual void OnGUI()
     {
 
-        bool boolean = true;
         GUI.skin = mySkin;
 
         // Show and Hide share one rect; after Show sets isRevealed, the Hide check below also runs
         // in the same pass.
-        if (!isRevealed && GUI.Button(new Rect(0f, (float)(Screen.height - buttonheight - 10), (float)buttonwidth, (float)buttonheight), "Show upgrades"))
+        if (!isRevealed && GUI.Button(new Rect(0f, Screen.height - buttonheight - 10, buttonwidth, buttonheight), "Show upgrades"))
         {
             isRevealed = true;
             audioC.clip = ClickSound;
             audioC.Play();
         }
-        if (isRevealed == boolean && GUI.Button(new Rect(0f, (float)(Screen.height - buttonheight - 10), (float)buttonwidth, (float)buttonheight), "Hide upgrades"))
+        if (isRevealed && GUI.Button(new Rect(0f, Screen.height - buttonheight - 10, buttonwidth, buttonheight), "Hide upgrades"))
         {
             isRevealed = false;
             audioC.clip = ClickSound;
             audioC.Play();
         }
 
-        if (isRevealed == boolean)
+        if (isRevealed)
         {
-            GUI.Box(new Rect((float)(Screen.width - buttonwidth - 15), (float)(Screen.height / 2 + 70), 260f, 200f), "Upgrades");
+            GUI.Box(new Rect(Screen.width - buttonwidth - 15, Screen.height / 2 + 70, 260f, 200f), "Upgrades");
 
 
             // The button is drawn before the oil check, so it shows even when oil is short, but
             // clicking then does nothing.
-            if (projectileLevel < 3 && GUI.Button(new Rect((float)(Screen.width - buttonwidth - 10), (float)(Screen.height / 2 + 100), (float)buttonwidth, (float)buttonheight), RuntimeServices.op_Addition("Projectile level: ", projectileLevel.ToString())) && manageScript.oilResources > 5000)
+            if (projectileLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 100, buttonwidth, buttonheight), RuntimeServices.op_Addition("Projectile level: ", projectileLevel.ToString())) && manageScript.oilResources > 5000)
             {
                 audioC.clip = UpgradeClickSound;
                 audioC.Play();
@@ -103,7 +97,7 @@ public class UpgradeSystem : MonoBehaviour
                 manageScript.oilResources = manageScript.oilResources - 5000;
             }
 
-            if (projectileDistanceLevel < 3 && GUI.Button(new Rect((float)(Screen.width - buttonwidth - 10), (float)(Screen.height / 2 + 150), (float)buttonwidth, (float)buttonheight), RuntimeServices.op_Addition("Projectile distance: ", projectileDistanceLevel.ToString())) && manageScript.oilResources > 5000)
+            if (projectileDistanceLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 150, buttonwidth, buttonheight), RuntimeServices.op_Addition("Projectile distance: ", projectileDistanceLevel.ToString())) && manageScript.oilResources > 5000)
             {
                 audioC.clip = UpgradeClickSound;
                 audioC.Play();
@@ -114,7 +108,7 @@ public class UpgradeSystem : MonoBehaviour
             }
 
             // The satellite is a single purchase; its button disappears once bought.
-            if (!falseSatelite && GUI.Button(new Rect((float)(Screen.width - buttonwidth - 10), (float)(Screen.height / 2 + 200), (float)buttonwidth, (float)buttonheight), "False Satellite") && manageScript.oilResources > 5000)
+            if (!falseSatelite && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 200, buttonwidth, buttonheight), "False Satellite") && manageScript.oilResources > 5000)
             {
                 audioC.clip = UpgradeClickSound;
                 audioC.Play();
@@ -124,7 +118,7 @@ public class UpgradeSystem : MonoBehaviour
             }
 
 
-            GUI.Label(new Rect((float)(Screen.width - buttonwidth), (float)(Screen.height / 2 + 240), 250f, 150f), "Each upgrade costs 5000 oil");
+            GUI.Label(new Rect(Screen.width - buttonwidth, Screen.height / 2 + 240, 250f, 150f), "Each upgrade costs 5000 oil");
         }
     }
 }

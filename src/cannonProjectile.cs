@@ -20,6 +20,6 @@ public class cannonProjectile : MonoBehaviour
 
     public virtual void Update()
     {
-        transform.Translate(Vector3.right * Time.deltaTime * (float)projSpeed);
+        transform.Translate(Vector3.right * Time.deltaTime * projSpeed);
     }
 }

@@ -17,6 +17,6 @@ public class laserProjectile : MonoBehaviour
     public virtual void Update()
     {
         // Moves along local right, so direction comes from the spawn rotation.
-        transform.Translate(Vector3.right * Time.deltaTime * (float)projSpeed);
+        transform.Translate(Vector3.right * Time.deltaTime * projSpeed);
     }
 }
