@@ -36,7 +36,6 @@ public class UpgradeSystem : MonoBehaviour
     public virtual void Update()
     {
         // Levels outside 1 to 3 leave cannonSpeed unchanged.
-        //FirstSystem
         if (projectileLevel == 1)
             cannonSpeed = 20;
         else if (projectileLevel == 2)
@@ -45,7 +44,6 @@ public class UpgradeSystem : MonoBehaviour
             cannonSpeed = 40;
 
         // Levels outside 1 to 3 leave cannonDistance unchanged.
-        //SecondSystem
         if (projectileDistanceLevel == 1)
             cannonDistance = 1f;
         else if (projectileDistanceLevel == 2)
