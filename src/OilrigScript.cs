@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -35,7 +34,7 @@ public class OilrigScript : MonoBehaviour
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
-                    Debug.Log(RuntimeServices.op_Addition(" You just hit ", hit.collider.gameObject.name));
+                    Debug.Log(" You just hit " + hit.collider.gameObject.name);
                     // Only a hit on this rig's own collider, and only while not paused, replaces
                     // it.
                     if (hit.collider == gameObject.GetComponent<Collider>() && !pauseScript.isPaused)

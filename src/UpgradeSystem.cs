@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -85,7 +84,7 @@ public class UpgradeSystem : MonoBehaviour
 
             // The button is drawn before the oil check, so it shows even when oil is short, but
             // clicking then does nothing.
-            if (projectileLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 100, buttonwidth, buttonheight), RuntimeServices.op_Addition("Projectile level: ", projectileLevel.ToString())) && manageScript.oilResources > 5000)
+            if (projectileLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 100, buttonwidth, buttonheight), "Projectile level: " + projectileLevel.ToString()) && manageScript.oilResources > 5000)
             {
                 audioC.clip = UpgradeClickSound;
                 audioC.Play();
@@ -95,7 +94,7 @@ public class UpgradeSystem : MonoBehaviour
                 manageScript.oilResources = manageScript.oilResources - 5000;
             }
 
-            if (projectileDistanceLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 150, buttonwidth, buttonheight), RuntimeServices.op_Addition("Projectile distance: ", projectileDistanceLevel.ToString())) && manageScript.oilResources > 5000)
+            if (projectileDistanceLevel < 3 && GUI.Button(new Rect(Screen.width - buttonwidth - 10, Screen.height / 2 + 150, buttonwidth, buttonheight), "Projectile distance: " + projectileDistanceLevel.ToString()) && manageScript.oilResources > 5000)
             {
                 audioC.clip = UpgradeClickSound;
                 audioC.Play();
