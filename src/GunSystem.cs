@@ -76,13 +76,13 @@ public class GunSystem : MonoBehaviour {
 	void OnGUI()
 	{
 		// The menu box opens where the player tapped.
-		Rect upgradeRect=new Rect(boxPos.x,boxPos.y,130,170);
+		Rect menuRect=new Rect(boxPos.x,boxPos.y,130,170);
 		GUI.skin=mySkin;
 		
 		if(buyMenu)
 		{
 			
-		GUI.Box(upgradeRect,string.Empty);
+		GUI.Box(menuRect,string.Empty);
 			if(GUI.Button(new Rect(boxPos.x+95,boxPos.y+2,30,30),"X"))
 				buyMenu=false;
 			
